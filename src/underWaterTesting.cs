@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class underWaterTesting : MonoBehaviour
+{
+    #region VARS
+
+    /// <summary>
+    /// Read from RenderSettings when the component is created, before Start changes them.
+    /// </summary>
+    private bool defaultFog = RenderSettings.fog;
+    private Color defaultFogColor = RenderSettings.fogColor;
+    private float defaultFogDensity = RenderSettings.fogDensity;
+    private Material defaultSkybox = RenderSettings.skybox;
+    private Material noSkybox;
+    public Camera mainCamera;
+
+    #endregion
+
+    // Use this for initialization
+    private void Start()
+    {
+        // Same blue as the fog colour, so the background blends with the fog.
+        mainCamera.backgroundColor = new Color(0f, 0.4f, 0.7f, 1f);
+        actionOut();
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+    }
+
+    //Sets properties for underWater
+    private void actionOut()
+    {
+        RenderSettings.fog = true;
+        RenderSettings.fogColor = new Color(0f, 0.4f, 0.7f, 0.6f);
+        RenderSettings.fogDensity = 0.04f;
+        // noSkybox is never assigned, so this sets the skybox to null.
+        RenderSettings.skybox = noSkybox;
+    }
+}
