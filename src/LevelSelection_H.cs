@@ -26,6 +26,7 @@ public class LevelSelection_H : MonoBehaviour
         {
             Loading.SetActive(true);
             ShowKeyValues();
+            Singleton<Z.GameManager>.Instance.SelectedLevel = no;
             SceneManager.LoadScene("Env");
         }
     }

@@ -1,0 +1,8 @@
+/// <summary>
+/// PlayerPrefs keys.
+/// </summary>
+public static class GameConstants
+{
+    public const string keyForUnlockedLevels = "UnlockedLevels";
+    public const string keyForLevel = "Level";
+}

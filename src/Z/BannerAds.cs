@@ -1,0 +1,10 @@
+namespace Z
+{
+    public enum BannerAds
+    {
+        Admob,
+        Startapp,
+        Custom,
+        hideBanner
+    }
+}

@@ -1,0 +1,10 @@
+namespace Z
+{
+    public interface IAds
+    {
+        void LoadAd();
+        void ShowAd();
+        void HideAd();
+        bool isAdReady();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Z
+{
+    public enum InterstitialAds
+    {
+        nil,
+        Admob
+    }
+}
