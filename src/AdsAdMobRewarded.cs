@@ -82,7 +82,7 @@ public class AdsAdMobRewarded : RewardedAdsBehaviour
         string gameIDConfig = string.Empty; ;
             // The ad unit id goes with each LoadAd call, because the instance is shared rather
             // than created per id.
-            gameIDConfig = m_androidGameId;
+            gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
 
         Debug.Log("[AdAdMobRewarded]-> requestVideoInterstitial ()-ID:" + gameIDConfig);
 

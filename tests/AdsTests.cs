@@ -31,6 +31,14 @@ public class AdsTests : EngineTest
 
         SceneManager.LoadScene("Env");
         Assert.That(AdsManager.Instance, Is.SameAs(manager));
+
+        ResetEngine();
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        manager = AdsManager.Instance;
+        Assert.That(RewardBasedVideoAd.Instance.AdUnitId, Is.EqualTo(ZSettings.Instance.GetRewardedId_iOS()));
+        Assert.That(BannerView.Made.Single().AdUnitId, Is.EqualTo(ZSettings.Instance.GetBannerId_iOS()));
+        Assert.That(InterstitialAd.Made.Select(ad => ad.AdUnitId),
+            Is.EqualTo(new[] { ZSettings.Instance.GetInterstitialId_iOS(), ZSettings.Instance.GetInterstitialId_2_iOS() }));
     }
 
     [Test]

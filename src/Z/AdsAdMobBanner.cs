@@ -41,7 +41,7 @@ namespace Z
 				
             string gameIDConfig = string.Empty;
             
-                gameIDConfig = m_androidGameId;
+                gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
         
 				
 			bannerView = new BannerView (gameIDConfig, AdSize.SmartBanner, AdPosition.Top);

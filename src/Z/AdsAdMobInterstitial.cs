@@ -43,7 +43,7 @@ namespace Z
             base.Init();
 
             string gameIDConfig = string.Empty;
-                gameIDConfig = m_androidGameId;
+                gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
  
 
             Debug.Log("[AdsAdMobInterstitial]-> instantiateInterstitital ()-ID:" + gameIDConfig);

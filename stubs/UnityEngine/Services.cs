@@ -105,12 +105,14 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         WindowsEditor = 7,
+        IPhonePlayer = 8,
         LinuxPlayer = 13
     }
 
     public static class Application
     {
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        /// <summary>A test may set another device; Engine.Reset sets it back.</summary>
+        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
     }
 
     public static class Debug
