@@ -5,16 +5,24 @@ public class underWaterTesting : MonoBehaviour
     #region VARS
 
     /// <summary>
-    /// Read from RenderSettings when the component is created, before Start changes them.
+    /// Read from RenderSettings in Awake, before Start changes them.
     /// </summary>
-    private bool defaultFog = RenderSettings.fog;
-    private Color defaultFogColor = RenderSettings.fogColor;
-    private float defaultFogDensity = RenderSettings.fogDensity;
-    private Material defaultSkybox = RenderSettings.skybox;
+    private bool defaultFog;
+    private Color defaultFogColor;
+    private float defaultFogDensity;
+    private Material defaultSkybox;
     private Material noSkybox;
     public Camera mainCamera;
 
     #endregion
+
+    private void Awake()
+    {
+        defaultFog = RenderSettings.fog;
+        defaultFogColor = RenderSettings.fogColor;
+        defaultFogDensity = RenderSettings.fogDensity;
+        defaultSkybox = RenderSettings.skybox;
+    }
 
     // Use this for initialization
     private void Start()
