@@ -36,7 +36,7 @@ public class Stamina_Health : MonoBehaviour
         {
             BreathingBar.gameObject.SetActive(false);
             // This is set just before the check, so a refill coroutine starts every frame while
-            // surfaced. Each one refills the bar 3 seconds later.
+            // surfaced. Each one refills the bar 3 seconds later, unless the shark has dived again.
             starting = true;
             if (starting == true)
             {
@@ -68,6 +68,7 @@ public class Stamina_Health : MonoBehaviour
         starting = false;
         yield return new WaitForSeconds(3);
 
-        BreathingBar.fillAmount = 1;
+        if (GetComponent<FlightScript>().startBreathing == false)
+            BreathingBar.fillAmount = 1;
     }
 }

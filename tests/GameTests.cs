@@ -166,6 +166,12 @@ public class GameTests : EngineTest
 
         shark.transform.position = new Vector3(0, 5, 0);
         Engine.Frame();
+        shark.transform.position = new Vector3(0, -5, 0);
+        Engine.Run(3.1f);
+        Assert.That(bar.fillAmount, Is.EqualTo(0.8f).Within(0.001f), "a refill from the short surfacing lands mid-dive");
+
+        shark.transform.position = new Vector3(0, 5, 0);
+        Engine.Frame();
         Assert.That(shark.transform.position.y, Is.EqualTo(0));
         Assert.That(bar.gameObject.activeSelf, Is.False);
         Engine.Run(3.1f);
