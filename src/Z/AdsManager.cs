@@ -27,9 +27,11 @@ namespace Z
         public RewardedVideoManager RewardedAdsManager { get { return _rewardedVideoManager; } }
         /// <summary>
         /// Saving writes the value immediately to PlayerPrefs as "True" or "False", which Init
-        /// reads back with bool.Parse.
+        /// reads back with bool.Parse. Switching ads on makes the banner and interstitials that Init
+        /// left out.
         /// </summary>
-        public bool EnableAds { get { return _adsEnabled; } set { _adsEnabled = value; PlayerPrefs.SetString("_adsEnabled", _adsEnabled.ToString()); PlayerPrefs.Save(); } }
+        public bool EnableAds { get { return _adsEnabled; } set { _adsEnabled = value; PlayerPrefs.SetString("_adsEnabled", _adsEnabled.ToString()); PlayerPrefs.Save();
+                if (_adsEnabled && !_AdmobBannerAd) { gameObject.AddComponent<AdsEarlyInitilizations>(); InitilizeBanner(); InitilizeInterstitial(); } } }
         protected AdsManager() { }
 
         /// <summary>
@@ -42,8 +44,8 @@ namespace Z
             StartRewardedAds();
 
             _adsEnabled=bool.Parse( PlayerPrefs.GetString("_adsEnabled",bool.TrueString) );
-            // With ads disabled the banner and interstitial components are never created;
-            // re-enabling via EnableAds alone leaves them null, so the Show methods would fail.
+            // With ads disabled the banner and interstitial components are made only when
+            // EnableAds switches them back on.
             if(!_adsEnabled) return;
 
 
