@@ -19,14 +19,14 @@ public class RewardedVideoManager : MonoBehaviour
 
     void Awake()
     {
-        bool m_enabletemode = false;
+        bool enableTestMode = false;
         if (Application.platform == RuntimePlatform.WindowsEditor)
-            m_enabletemode = true;
+            enableTestMode = true;
 
         AdsAdMobRewarded admobRewarded = gameObject.AddComponent<AdsAdMobRewarded>();
         admobRewarded._RewardedVideoManager = this;
         _providers.Add(admobRewarded);
-        admobRewarded.Configure(ZSettings.Instance.GetRewardedId_Android(), ZSettings.Instance.GetRewardedId_iOS(), m_enabletemode);
+        admobRewarded.Configure(ZSettings.Instance.GetRewardedId_Android(), ZSettings.Instance.GetRewardedId_iOS(), enableTestMode);
     }
 
     public void AddIsLoaded(RewardedAdsBehaviour provider)

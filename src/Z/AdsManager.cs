@@ -61,36 +61,33 @@ namespace Z
 
         void InitilizeBanner()
         {
-            bool m_enabletemode = false;
+            bool enableTestMode = false;
             // Test mode is on only inside the Windows editor.
             if (Application.platform == RuntimePlatform.WindowsEditor)
-                m_enabletemode = true;
+                enableTestMode = true;
 
             _AdmobBannerAd = gameObject.AddComponent<AdsAdMobBanner>();
 
-            _AdmobBannerAd.Configure( ZSettings.Instance.GetBannerId_Android() , ZSettings.Instance.GetBannerId_iOS(),  m_enabletemode);
+            _AdmobBannerAd.Configure( ZSettings.Instance.GetBannerId_Android() , ZSettings.Instance.GetBannerId_iOS(),  enableTestMode);
         }
 
         void InitilizeInterstitial()
         {
 
-            bool m_enabletemode = false;
+            bool enableTestMode = false;
             if (Application.platform == RuntimePlatform.WindowsEditor)
-                m_enabletemode = true;
+                enableTestMode = true;
             _AdmobInterstitailAds_1 = gameObject.AddComponent<AdsAdMobInterstitial>();
 
-            _AdmobInterstitailAds_1.Configure(ZSettings.Instance.GetInterstitialId_Android() , ZSettings.Instance.GetInterstitialId_iOS() , m_enabletemode);
+            _AdmobInterstitailAds_1.Configure(ZSettings.Instance.GetInterstitialId_Android() , ZSettings.Instance.GetInterstitialId_iOS() , enableTestMode);
 
 
 
             // The second slot uses its own ids so ShowInterstitial can alternate between two ad
             // units.
-            bool m2_enabletemode = false;
-            if (Application.platform == RuntimePlatform.WindowsEditor)
-                m2_enabletemode = true;
             _AdmobInterstitailAds_2 = gameObject.AddComponent<AdsAdMobInterstitial>();
 
-            _AdmobInterstitailAds_2.Configure(ZSettings.Instance.GetInterstitialId_2_Android(), ZSettings.Instance.GetInterstitialId_2_iOS(), m2_enabletemode);
+            _AdmobInterstitailAds_2.Configure(ZSettings.Instance.GetInterstitialId_2_Android(), ZSettings.Instance.GetInterstitialId_2_iOS(), enableTestMode);
 
         }
 
