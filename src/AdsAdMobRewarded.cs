@@ -79,10 +79,9 @@ public class AdsAdMobRewarded : RewardedAdsBehaviour
     private void requestVideoInterstitial()
     {
 
-        string gameIDConfig = string.Empty; ;
-            // The ad unit id goes with each LoadAd call, because the instance is shared rather
-            // than created per id.
-            gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
+        // The ad unit id goes with each LoadAd call, because the instance is shared rather
+        // than created per id.
+        string gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
 
         Debug.Log("[AdAdMobRewarded]-> requestVideoInterstitial ()-ID:" + gameIDConfig);
 

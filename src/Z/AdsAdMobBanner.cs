@@ -39,9 +39,7 @@ namespace Z
 
             base.Init();
 				
-            string gameIDConfig = string.Empty;
-            
-                gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
+            string gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
         
 				
 			bannerView = new BannerView (gameIDConfig, AdSize.SmartBanner, AdPosition.Top);

@@ -42,8 +42,7 @@ namespace Z
 
             base.Init();
 
-            string gameIDConfig = string.Empty;
-                gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
+            string gameIDConfig = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosGameId : m_androidGameId;
  
 
             Debug.Log("[AdsAdMobInterstitial]-> instantiateInterstitital ()-ID:" + gameIDConfig);
