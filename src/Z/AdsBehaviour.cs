@@ -20,7 +20,7 @@ namespace Z
 
 	protected AdsBehaviour()
 	{
-		Debug.Log("[AdsBehaviour] Constructor Called ");;
+		Debug.Log("[AdsBehaviour] Constructor Called ");
 	}
 
 	/// <summary>
@@ -73,13 +73,13 @@ namespace Z
 	public virtual void LoadAd()
 	{
 		if (_logEnabled)
-                Debug.Log("[AdsBehaviour] LoadAd Called ");;
+                Debug.Log("[AdsBehaviour] LoadAd Called ");
 	 
 	}
 	public virtual void ShowAd()
 	{
 		if (_logEnabled)
-                Debug.Log("[AdsBehaviour] ShowAd Called ");; 
+                Debug.Log("[AdsBehaviour] ShowAd Called "); 
 
 	}
 
