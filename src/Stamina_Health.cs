@@ -12,12 +12,12 @@ public class Stamina_Health : MonoBehaviour
     float bz;
     bool done1 = true;
     bool done = true;
-    float c;
+    float barScaleX;
 
     // Start is called before the first frame update
     void Start()
     {
-        c = BreathingBar.GetComponent < RectTransform>().localScale.x ;
+        barScaleX = BreathingBar.GetComponent < RectTransform>().localScale.x ;
     }
 
     // Update is called once per frame

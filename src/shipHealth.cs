@@ -12,17 +12,17 @@ public class shipHealth : MonoBehaviour
 
     public bool shipDestroyed;
 
-    Rigidbody r;
+    Rigidbody shipRigidbody;
     public GamePlayManager _manager;
-    float c;
+    float barScaleX;
 
     public GameObject shipHealthbarObject;
 
     // Start is called before the first frame update
     void Start()
     {
-        r = GetComponent<Rigidbody>();
-        c = shipHealthbarObject.GetComponent<RectTransform>().localScale.x;
+        shipRigidbody = GetComponent<Rigidbody>();
+        barScaleX = shipHealthbarObject.GetComponent<RectTransform>().localScale.x;
         fire.SetActive(true);
           
     }
@@ -96,9 +96,9 @@ public class shipHealth : MonoBehaviour
     void destroyShip()
     {
         // Gravity with high drag makes the ship sink slowly instead of dropping.
-        r.useGravity = true;
-        r.mass = 1000;
-        r.drag = 15;
+        shipRigidbody.useGravity = true;
+        shipRigidbody.mass = 1000;
+        shipRigidbody.drag = 15;
         shipDestroyed = true;
 
         _manager.GameIsPased = true;
