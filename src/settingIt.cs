@@ -8,7 +8,7 @@ public class settingIt : MonoBehaviour
     void Start()
     {
         // Aligns once at start; later moves of image1 are not followed.
-        transform.gameObject.transform.position = image1.transform.position;
+        transform.position = image1.transform.position;
     }
 
     // Update is called once per frame
