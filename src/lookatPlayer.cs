@@ -13,11 +13,11 @@ public class lookatPlayer : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 lookAt=(cameraToLookAt.transform.position-this.transform.position);
+		Vector3 lookAt=(cameraToLookAt.position-this.transform.position);
         // Keeping only the height difference makes LookAt turn about the vertical axis alone.
         lookAt.x = lookAt.z = 0;
         
-        this.transform.LookAt(cameraToLookAt.transform.position - lookAt);
+        this.transform.LookAt(cameraToLookAt.position - lookAt);
         // Turns the object round after LookAt.
         transform.Rotate(0, 180, 0);
     }
