@@ -108,8 +108,7 @@ namespace Z
         {
             base.ShowAd();
 
-            // The non-short-circuit & on two bools gives the same result as &&.
-            if (isLoaded & (!isLoadingInProgress))
+            if (isLoaded && !isLoadingInProgress)
             {
 				interstitial.Show();
             }
